@@ -1,0 +1,12 @@
+namespace GraphLib
+{
+    public interface DeviceFactory
+    {
+        DeviceInterface open();
+        DeviceSetting Setting
+        {
+            get;
+            set;
+        }
+    }
+}
