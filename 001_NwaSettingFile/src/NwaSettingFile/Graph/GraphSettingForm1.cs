@@ -887,13 +887,13 @@ namespace Graph
 			this.templateCombo.Items.Add(new AxisSetAB());
 			this.templateCombo.Items.Add(new AxisSetAminusB());
 
-			this.horizontalAxisSettingPanel = new AxisSettingPanel(Axis.AxisType.HORIZONTAL,measuredData);
+			this.horizontalAxisSettingPanel = new AxisSettingPanel(Axis.AxisType.Horizon,measuredData);
 			this.horizontalAxisTabPage.Controls.Add(this.horizontalAxisSettingPanel);
 
-			this.vertical1AxisSettingPanel = new AxisSettingPanel(Axis.AxisType.VERTICAL1,measuredData);
+			this.vertical1AxisSettingPanel = new AxisSettingPanel(Axis.AxisType.Vertical1,measuredData);
 			this.vertical1AxisTabPage.Controls.Add(this.vertical1AxisSettingPanel);
 
-			this.vertical2AxisSettingPanel = new AxisSettingPanel(Axis.AxisType.VERTICAL2,measuredData);
+			this.vertical2AxisSettingPanel = new AxisSettingPanel(Axis.AxisType.Vertical2,measuredData);
 			this.vertical2AxisTabPage.Controls.Add(this.vertical2AxisSettingPanel);
 
 			this.dataSettingPanel = new DataSettingPanel(measuredData);

@@ -55,6 +55,7 @@ namespace GraphLib
 			innerPanel.MouseMove += new MouseEventHandler(panel_MouseMove);
 			innerPanel.MouseDown += new MouseEventHandler(innerPanel_MouseDown);
 			innerPanel.MouseUp += new MouseEventHandler(innerPanel_MouseUp);
+			this.Invalidated += new InvalidateEventHandler(GraphForm_Invalidated);
 
 			// Set size of the inner panel.
 			innerPanel.Size = outerPanel.Size;
@@ -106,6 +107,16 @@ namespace GraphLib
 				}
 			}
 			return base.PreProcessMessage(ref msg);
+		}
+
+		/// <summary>
+		/// Called for Invalidated event: repaints innerPanel too, which Mono does not reach through Invalidate(true).
+		/// </summary>
+		/// <param name="sender">Source of the event.</param>
+		/// <param name="e">Invalidate event arguments.</param>
+		private void GraphForm_Invalidated(object sender, InvalidateEventArgs e)
+		{
+			innerPanel.Invalidate();
 		}
 
 		/// <summary>
