@@ -126,6 +126,7 @@ namespace GraphLib
 		/// <param name="e">Mouse event arguments.</param>
 		private void innerPanel_MouseDown(object sender, MouseEventArgs e)
 		{
+			Focus();
 			if (cursorMode == CursorMode.Data)
 			{
 				double distLeft = Utility.distance(e.Location, new PointF(graphArea.X + graphArea.Width * dataCursor.X, graphArea.Y + graphArea.Height * dataCursor.Y1));
