@@ -486,9 +486,12 @@ namespace GraphLib {
 					GraphForm graphForm = new GraphForm(measuredDataArray, graphSetting, axisSet, this.cursorMode);
 					graphForm.MdiParent = this;
 					graphForm.WindowState = FormWindowState.Maximized;
-					graphForm.Show();
-
+					// the menu shown over a maximized child may be a copy made at Show (Mono)
+					foreach(MenuItem item in this.graphMenuItems) {
+						item.Enabled = true;
+					}
 					checkGraph(graphForm);
+					graphForm.Show();
 				}
 			}
 		}
