@@ -122,7 +122,7 @@ namespace Graph
 			{
 				using (FRA5097.Controller controller = this.fra5097.getController())
 				{
-					this.responseText.Text = controller.getResponse(this.commandText.Text);
+					this.responseText.Text = controller.getResponse(this.commandText.Text).TrimEnd();
 				}
 			}
 			catch (Exception exception)
