@@ -102,6 +102,12 @@ namespace GraphLib {
 			// setting for graphics
 			printDocument.DefaultPageSettings.Landscape = true;
 			printDocument.DefaultPageSettings.Margins = new Margins();
+			// Mono places text on a printer page in points whatever the page unit is: print at 72 dpi there, so that text and lines agree
+			if(Type.GetType("Mono.Runtime") != null) {
+				PrinterResolution resolution = new PrinterResolution();
+				resolution.X = resolution.Y = 72;
+				printDocument.DefaultPageSettings.PrinterResolution = resolution;
+			}
 
 			// execute command
 			Hashtable result = initCommand.execute();
