@@ -493,10 +493,7 @@ namespace GraphLib {
 					graphForm.MdiParent = this;
 					graphForm.WindowState = FormWindowState.Maximized;
 					// the menu shown over a maximized child may be a copy made at Show (Mono)
-					foreach(MenuItem item in this.graphMenuItems) {
-						item.Enabled = true;
-					}
-					checkGraph(graphForm);
+					enableGraphMenu(graphForm);
 					graphForm.Show();
 				}
 			}
@@ -531,8 +528,14 @@ namespace GraphLib {
 		}
 
 		private void ParentFormBase_MdiChildActivate(object sender, System.EventArgs e) {
-			GraphForm selectedChild = (GraphForm)this.ActiveMdiChild;
+			enableGraphMenu((GraphForm)this.ActiveMdiChild);
+		}
 
+		/// <summary>
+		/// Enables the graph menu items when there is a graph, and the save item when it has active data
+		/// </summary>
+		/// <param name="selectedChild">the graph, or null</param>
+		private void enableGraphMenu(GraphForm selectedChild) {
 			bool enabled = selectedChild != null;
 			foreach(MenuItem item in this.graphMenuItems) {
 				item.Enabled = enabled;
