@@ -593,6 +593,7 @@ namespace GraphLib {
 		private void filePrintMenu_Click(object sender, EventArgs e) {
 			try {
 				if(this.printDialog.ShowDialog(this).Equals(DialogResult.OK)) {
+					this.printDocument.PrintController = new PrintControllerWithStatusDialog(new StandardPrintController());
 					this.printDocument.Print();
 				}
 			} catch {
@@ -618,6 +619,7 @@ namespace GraphLib {
 
 		private void filePrintPreviewMenu_Click(object sender, EventArgs e) {
 			try {
+				this.printDocument.PrintController = new StandardPrintController();
 				this.printPreviewDialog.ShowDialog(this);
 			} catch(Exception exception) {
 				Utility.showErrorMessage(exception.Message);
