@@ -13,7 +13,8 @@ namespace GraphTests
 		[Fact]
 		public void CurrentMemoryIsReadInBlocksThroughTheDeviceFactory()
 		{
-			Fixtures.WriteStore(180);
+			string store = Fixtures.WriteStore(180);
+			File.Move(Path.Combine(store, "mass", "F0"), Path.Combine(store, "mass", "F,0"));
 			Hashtable table = Fixtures.Start();
 			MeasuredDataFactory factory = (MeasuredDataFactory)table["dataFactory"];
 			factory.Executer = new Executer();
@@ -24,7 +25,7 @@ namespace GraphTests
 			Assert.Equal(10, data.Content[0].Frequency);
 			Assert.Equal(179 * 0.1, -data.Content[179].Phase, 9);
 			Assert.Equal(180, data.Content[179].Gain, 9);
-			Assert.Equal("F0", data.Parameter.DataTitle);
+			Assert.Equal("F,0", data.Parameter.DataTitle);
 			Assert.Equal(189, data.Parameter.SweepMaxFrequency);
 			Assert.Equal("", data.Filename);
 		}

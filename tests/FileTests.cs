@@ -19,7 +19,7 @@ namespace GraphTests
 		public void RawDataAreShownThroughCh1ByCh2AndOperatedDataAsTheyAre()
 		{
 			MeasuredData raw = open(Fixtures.WriteDat(true, new double[][] {
-				new double[] { 100, 4, -30, 2 }, new double[] { 10, 1, -10, 4 } }));
+				new double[] { 100, 4, -30, 2 }, new double[] { 10, 1, -10, 4 } }, "LOWPASS"));
 			Assert.True(raw.Content.IsRawData);
 			Assert.Equal(2, raw.Content.Count);
 			Assert.Equal(10, raw.Content[0].Frequency);
@@ -27,9 +27,12 @@ namespace GraphTests
 			Assert.Equal(-10, raw.Content[0].Phase, 6);
 			Assert.Equal(2, raw.Content[1].Gain, 6);
 			Assert.Equal("raw.dat", Path.GetFileName(raw.Filename));
+			Assert.Equal("LOWPASS", raw.Parameter.DataTitle);
 
+			string full = new string('C', 64);
 			MeasuredData operated = open(Fixtures.WriteDat(false, new double[][] {
-				new double[] { 10, 3, 45 }, new double[] { 20, 2, 90 } }));
+				new double[] { 10, 3, 45 }, new double[] { 20, 2, 90 } }, full));
+			Assert.Equal(full, operated.Parameter.DataTitle);
 			Assert.False(operated.Content.IsRawData);
 			Assert.Equal(2, operated.Content[1].Gain, 6);
 			Assert.Equal(90, operated.Content[1].Phase, 6);

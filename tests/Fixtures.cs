@@ -34,8 +34,9 @@ namespace GraphTests
 		/// <summary>
 		/// Writes a .dat file as ReadDataFromFileCommand1 reads it (big-endian); each point is
 		/// frequency, CH1 voltage, CH1 phase, CH2 voltage (raw) or frequency, gain, phase (operated).
+		/// The comment fills at most its 64 bytes.
 		/// </summary>
-		public static string WriteDat(bool raw, double[][] points)
+		public static string WriteDat(bool raw, double[][] points, string comment = "")
 		{
 			string path = Path.Combine(TempFolder(), raw ? "raw.dat" : "operated.dat");
 			using (BinaryWriter w = new BinaryWriter(File.Create(path)))
@@ -48,7 +49,9 @@ namespace GraphTests
 				l(0); l(0); w.Write(new byte[32]);
 				l(points.Length); s((short)(raw ? 0 : 1)); s((short)points.Length); s(0);
 				s(2026); s(12); s(10); s(9); s(30);
-				w.Write(new byte[64]);
+				byte[] comments = new byte[64];
+				System.Text.Encoding.ASCII.GetBytes(comment).CopyTo(comments, 0);
+				w.Write(comments);
 				d(0.5); d(0); s(0); s(0); d(points[0][0]); d(points[points.Length - 1][0]); s(0); s(0);
 				s((short)points.Length); s(0); s(0); s(0);
 				s(0); s(0); s(10); s(0); s(0); s(0);

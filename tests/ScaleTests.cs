@@ -90,6 +90,13 @@ namespace GraphTests
 		}
 
 		[Fact]
+		public void ExponentsLoseTheirLeadingZerosButKeepTheirLastDigit()
+		{
+			Assert.Equal("1.5e+0", Utility.NormalizeExponential("1.5e+00"));
+			Assert.Equal("2e-7", Utility.NormalizeExponential("2e-007"));
+		}
+
+		[Fact]
 		public void TemplatesAreFoundAgainByTheirAxes()
 		{
 			Assert.Equal(new AxisSetFGdBP(), new AxisSet(new Axis(new DataTypeFrequency(), new ScaleLog()),

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Text.RegularExpressions;
 using GraphLib;
 
 namespace Graph
@@ -240,7 +241,7 @@ namespace Graph
                 //ウィンドウ１
                 notify("Reading parameters", 1f/8);
                 string str = device.ReadString("?data read condition " + tagNo ).Trim();
-                string[] strs = str.Split(new char[] { ',', '\r', '\n' });
+                string[] strs = Regex.Replace(str, "\".*\"", "\"\"").Split(new char[] { ',', '\r', '\n' });
                 //ウィンドウ１
                 short window = 0;
                 short dataType = short.Parse(strs[1]);			// dataType
@@ -251,7 +252,7 @@ namespace Graph
                 short date = (short)dt.Day;			        // date
                 short hour = (short)dt.Hour;			    // hour
                 short minute = (short)dt.Minute;			// minute
-                string comments = strs[4].Trim('"');     // comment
+                string comments = Regex.Match(str, "\"(.*)\"").Groups[1].Value;     // comment
                 double userCapaValue = double.Parse(strs[5]);	// capacitor
                 double userRind = double.Parse(strs[6]);		// resistor
                 short rSoKind = short.Parse(strs[7]);		// Rs/Ri
@@ -540,12 +541,12 @@ namespace Graph
             short minute = reader.ReadShort();
             byte[] comments = reader.ReadBytes(64);
 
-            int length = 0;
+            int length = comments.Length;
             for (int i = 0; i < comments.Length; i++)
             {
                 if (comments[i] == 0)
                 {
-                    length = i + 1;
+                    length = i;
                     break;
                 }
             }

@@ -56,7 +56,7 @@ namespace GraphLib
 		/// <returns>the device</returns>
 		public static GPIBDevice Open(int board, int address, int secondaryAddress, int timeout, int eot)
 		{
-			return new GPIBDevice(VisaDevice.Open("GPIB" + board + "::" + address + "::INSTR"));
+			return new GPIBDevice(VisaDevice.Open("GPIB" + board + "::" + address + (secondaryAddress != 0 ? "::" + secondaryAddress : "") + "::INSTR"));
 		}
 	}
 }

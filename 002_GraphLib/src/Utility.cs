@@ -54,7 +54,7 @@ namespace GraphLib
 
 		public static string NormalizeExponential(string s)
 		{
-			return Regex.Replace(Regex.Replace(s, "e\\+0+", "e+"), "e\\-0+", "e-");
+			return Regex.Replace(Regex.Replace(s, "e\\+0+(?=\\d)", "e+"), "e\\-0+(?=\\d)", "e-");
 		}
 
 		public static double parseDouble(string text)

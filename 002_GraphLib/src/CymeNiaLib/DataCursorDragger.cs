@@ -31,7 +31,7 @@ namespace GraphLib
         {
             this.dataCursor = dataCursor;
             this.series = series;
-			this.delta = dataCursor.Count / 50;
+			this.delta = Math.Max(1, dataCursor.Count / 50);
         }
 
         /// <summary>

@@ -385,7 +385,11 @@ namespace GraphLib
 
 		private void formatText_TextChanged(object sender, System.EventArgs e)
 		{
-			formatExampleLabel.Text=123.456789.ToString(formatText.Text);
+			try {
+				formatExampleLabel.Text=123.456789.ToString(formatText.Text);
+			} catch (FormatException x) {
+				formatExampleLabel.Text=x.Message;
+			}
 		}
 
 		/// <summary>

@@ -1,0 +1,59 @@
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using Graph;
+using GraphLib;
+using Xunit;
+
+namespace GraphTests
+{
+	public class GraphWindowTests
+	{
+		private static MeasuredData decades()
+		{
+			double[][] points = new double[10][];
+			for (int i = 0; i < points.Length; i++) points[i] = new double[] { System.Math.Pow(10, i), 1, -i };
+			return ((MeasuredDataFactory)Fixtures.Start()["dataFactory"]).fromFile(Fixtures.WriteDat(false, points));
+		}
+
+		private static void mouse(Control panel, string handler, PointF location)
+		{
+			typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(panel, new object[] { new MouseEventArgs(MouseButtons.Left, 1, (int)location.X, (int)location.Y, 0) });
+		}
+
+		[Fact]
+		public void DraggingTheDataCursorTakesItToTheNearestPointAndTheStatusBarShowsIt()
+		{
+			GraphForm graph = Fixtures.Graph(decades());
+			graph.CursorMode = CursorMode.Data;
+			graph.Show();
+			Application.DoEvents();
+			Control panel = Fixtures.Find<Control>(graph, "innerPanel");
+			PointF[] points = graph.ActiveData.TransformedPoints(0);
+
+			mouse(panel, "OnMouseDown", points[0]);
+			mouse(panel, "OnMouseMove", new PointF(points[4].X + 3, points[4].Y));
+			mouse(panel, "OnMouseUp", points[4]);
+			panel.Refresh();
+
+			Assert.Equal("10kHz", Fixtures.Find<StatusStrip>(graph, "statusStrip").Items[0].Text);
+			graph.Close();
+			graph.Dispose();
+		}
+
+		[Fact]
+		public void TheFormatExampleSaysWhenTheFormatCannotBeUsed()
+		{
+			using (GraphSettingForm1 setting = new GraphSettingForm1(new MeasuredData[] { decades() }))
+			{
+				TextBox format = Fixtures.Find<TextBox>(setting, "formatText");
+				Label example = Fixtures.Find<Label>(setting, "formatExampleLabel");
+				format.Text = "X";
+				Assert.DoesNotContain("123", example.Text);
+				format.Text = "0.0";
+				Assert.Equal("123.5", example.Text);
+			}
+		}
+	}
+}
