@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace DoubleBufferedPanel
+namespace GraphLib
 {
 	/// <summary>
 	/// Panel that paints double-buffered.

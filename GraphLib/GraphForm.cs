@@ -15,7 +15,7 @@ namespace GraphLib
 		private System.Windows.Forms.ToolStripContainer toolStripContainer;
 		private System.Windows.Forms.StatusStrip statusStrip;
 		private System.Windows.Forms.Panel outerPanel;
-		private DoubleBufferedPanel.DoubleBufferedPanel innerPanel;
+		private DoubleBufferedPanel innerPanel;
 		private System.Windows.Forms.ToolStripStatusLabel labelHorizon;
 		private System.Windows.Forms.ToolStripStatusLabel labelVertical1;
 		private System.Windows.Forms.ToolStripStatusLabel labelVertical2;
@@ -427,7 +427,7 @@ namespace GraphLib
 			this.labelVertical1 = new System.Windows.Forms.ToolStripStatusLabel();
 			this.labelVertical2 = new System.Windows.Forms.ToolStripStatusLabel();
 			this.outerPanel = new System.Windows.Forms.Panel();
-			this.innerPanel = new DoubleBufferedPanel.DoubleBufferedPanel();
+			this.innerPanel = new DoubleBufferedPanel();
 			this.toolStripContainer.BottomToolStripPanel.SuspendLayout();
 			this.toolStripContainer.ContentPanel.SuspendLayout();
 			this.toolStripContainer.SuspendLayout();
