@@ -10,7 +10,7 @@ namespace GraphLib
 			Horizon
 		}
 
-		private Axis.AxisType axisType;
+		private AxisType axisType;
 		private DataType dataType;
 		protected MeasuredData[] measuredData;
 		private string caption;
@@ -19,18 +19,18 @@ namespace GraphLib
 		private double minRange;
 		private float length;
 		private AxisSetting setting;
-		private DataOperator o;
+		private DataOperator dataOperator;
 		public Axis(DataType dataType, Scale scale)
 		{
-			this.o = new DataOperator(dataType, scale);
-			this.axisType = GraphLib.Axis.AxisType.Horizon;
+			this.dataOperator = new DataOperator(dataType, scale);
+			this.axisType = AxisType.Horizon;
 			this.dataType = dataType;
 			this.measuredData = null;
 			this.caption = "";
 			this.scale = scale;
 			this.setting = default(AxisSetting);
 		}
-		public Axis(Axis.AxisType axisType, DataType dataType, MeasuredData[] measuredData, string caption, Scale scale, double maxRange, double minRange, AxisSetting setting)
+		public Axis(AxisType axisType, DataType dataType, MeasuredData[] measuredData, string caption, Scale scale, double maxRange, double minRange, AxisSetting setting)
 		{
 			this.axisType = axisType;
 			this.dataType = dataType;
@@ -40,7 +40,7 @@ namespace GraphLib
 			this.setting = setting;
 			this.maxRange = maxRange;
 			this.minRange = minRange;
-			this.o = new DataOperator(dataType, scale);
+			this.dataOperator = new DataOperator(dataType, scale);
 		}
 		public override bool Equals(object obj)
 		{
@@ -56,11 +56,11 @@ namespace GraphLib
 		}
 		public double scaleData(Data data)
 		{
-			return this.o.normalize(data);
+			return this.dataOperator.normalize(data);
 		}
 		public double getDisplayedValue(Data data)
 		{
-			return this.o.getValue(data);
+			return this.dataOperator.getValue(data);
 		}
 		public string formatValue(double value)
 		{
@@ -68,39 +68,39 @@ namespace GraphLib
 		}
 		public double getDefaultMinRange()
 		{
-			double num = this.o.getMin(this.measuredData);
-			if (double.IsNaN(num))
+			double min = this.dataOperator.getMin(this.measuredData);
+			if (double.IsNaN(min))
 			{
-				num = this.scale.DefaultMin;
+				min = this.scale.DefaultMin;
 			}
-			return num;
+			return min;
 		}
 		public double getDefaultMaxRange()
 		{
-			double num = this.o.getMax(this.measuredData);
-			if (double.IsNaN(num))
+			double max = this.dataOperator.getMax(this.measuredData);
+			if (double.IsNaN(max))
 			{
-				num = this.scale.DefaultMax;
+				max = this.scale.DefaultMax;
 			}
-			return num;
+			return max;
 		}
 		public bool isAcceptable(MeasuredData measuredData)
 		{
-			return this.o.isAcceptable(measuredData);
+			return this.dataOperator.isAcceptable(measuredData);
 		}
 		public double getValueFromLocation(float location)
 		{
-			float num = this.setting.marginLow / this.length;
-			float num2 = this.setting.marginHigh / this.length;
-			double num3 = (double)((location - num) / (1f - num - num2));
-			num3 = ((this.axisType == GraphLib.Axis.AxisType.Horizon) ? num3 : (1.0 - num3));
-			return this.scale.normalizeInverse(num3);
+			float marginLow = this.setting.marginLow / this.length;
+			float marginHigh = this.setting.marginHigh / this.length;
+			double normalized = (location - marginLow) / (1f - marginLow - marginHigh);
+			normalized = ((this.axisType == AxisType.Horizon) ? normalized : (1.0 - normalized));
+			return this.scale.normalizeInverse(normalized);
 		}
 		public string getUnit(MeasuredData measuredData, bool isUnitGain)
 		{
 			return this.scale.Unit + (isUnitGain ? Axis.getUnitGain(measuredData.Content.Analysis, this.dataType) : Axis.getUnitImpedance(measuredData.Content.Analysis, this.dataType));
 		}
-		public Axis.AxisType Type
+		public AxisType Type
 		{
 			get
 			{
@@ -294,25 +294,25 @@ namespace GraphLib
 				}
 				else
 				{
-					string a;
-					if ((a = analysisMode.ToString()) != null)
+					string analysisName;
+					if ((analysisName = analysisMode.ToString()) != null)
 					{
-						if (a == "Ch1")
+						if (analysisName == "Ch1")
 						{
 							result = "V";
 							return result;
 						}
-						if (a == "Ch2")
+						if (analysisName == "Ch2")
 						{
 							result = "V";
 							return result;
 						}
-						if (a == "Ch1/Ch2")
+						if (analysisName == "Ch1/Ch2")
 						{
 							result = "";
 							return result;
 						}
-						if (!(a == "Ch2/Ch1"))
+						if (!(analysisName == "Ch2/Ch1"))
 						{
 							return result;
 						}
@@ -338,25 +338,25 @@ namespace GraphLib
 				}
 				else
 				{
-					string a;
-					if ((a = analysisMode.ToString()) != null)
+					string analysisName;
+					if ((analysisName = analysisMode.ToString()) != null)
 					{
-						if (a == "Ch1")
+						if (analysisName == "Ch1")
 						{
 							result = "V";
 							return result;
 						}
-						if (a == "Ch2")
+						if (analysisName == "Ch2")
 						{
 							result = "A";
 							return result;
 						}
-						if (a == "Ch1/Ch2")
+						if (analysisName == "Ch1/Ch2")
 						{
 							result = "Ω";
 							return result;
 						}
-						if (!(a == "Ch2/Ch1"))
+						if (!(analysisName == "Ch2/Ch1"))
 						{
 							return result;
 						}
