@@ -42,7 +42,7 @@ namespace Graph
 		{
 			using (FRA5097 fra5097 = new FRA5097(device))
 			{
-				return this.executer.executeProgrssiveCommand(new FRA5097.GetMeasuredDataCommand(fra5097, dataNo));
+				return this.executer.executeProgressiveCommand(new FRA5097.GetMeasuredDataCommand(fra5097, dataNo));
 			}
 		}
 	}

@@ -60,7 +60,7 @@ namespace Graph
 		{
 			try
 			{
-				FRA5097.Status status = this.executer.executeProgrssiveCommand(new FRA5097.GetStatusCommand(this.fra5097));
+				FRA5097.Status status = this.executer.executeProgressiveCommand(new FRA5097.GetStatusCommand(this.fra5097));
 				this.sweepRangeText.Text = string.Format("{0} - {1} Hz", status.sweepMinFrequency, status.sweepMaxFrequency);
 				this.oscAmplitudeText.Text = status.oscAmplitude + " V";
 				this.integrationText.Text = status.integration + " cycles";

@@ -61,7 +61,7 @@ namespace GraphLib {
 		private System.Windows.Forms.MenuItem menuItem3;
 		private System.Windows.Forms.MenuItem menuItem4;
 		protected System.Windows.Forms.MenuItem menuItem13;
-		protected System.Windows.Forms.MenuItem menuItem14;
+		protected System.Windows.Forms.MenuItem fileExitMenu;
 
 		protected MeasuredDataFactory dataFactory;
 		protected DeviceFactory deviceFactory;
@@ -149,7 +149,7 @@ namespace GraphLib {
 			this.menuItem13 = new System.Windows.Forms.MenuItem();
 			this.fileCopyToClipBoardMenu = new System.Windows.Forms.MenuItem();
 			this.menuItem2 = new System.Windows.Forms.MenuItem();
-			this.menuItem14 = new System.Windows.Forms.MenuItem();
+			this.fileExitMenu = new System.Windows.Forms.MenuItem();
 			this.deviceMenu = new System.Windows.Forms.MenuItem();
 			this.deviceRemoteMenu = new System.Windows.Forms.MenuItem();
 			this.deviceConnectionMenu = new System.Windows.Forms.MenuItem();
@@ -199,7 +199,7 @@ namespace GraphLib {
             this.menuItem13,
             this.fileCopyToClipBoardMenu,
             this.menuItem2,
-            this.menuItem14});
+            this.fileExitMenu});
 			this.fileMenu.Text = "file";
 			// 
 			// fileOpenMenu
@@ -267,11 +267,11 @@ namespace GraphLib {
 			this.menuItem2.Index = 10;
 			this.menuItem2.Text = "-";
 			// 
-			// menuItem14
+			// fileExitMenu
 			// 
-			this.menuItem14.Index = 11;
-			this.menuItem14.Text = "file_exit";
-			this.menuItem14.Click += new System.EventHandler(this.menuItem14_Click);
+			this.fileExitMenu.Index = 11;
+			this.fileExitMenu.Text = "file_exit";
+			this.fileExitMenu.Click += new System.EventHandler(this.fileExitMenu_Click);
 			// 
 			// deviceMenu
 			// 
@@ -555,7 +555,7 @@ namespace GraphLib {
 			}
 		}
 
-		private void menuItem14_Click(object sender, System.EventArgs e) {
+		private void fileExitMenu_Click(object sender, System.EventArgs e) {
 			Close();
 		}
 
@@ -642,7 +642,7 @@ namespace GraphLib {
 			}
 		}
 
-		public T executeProgrssiveCommand<T>(ProgressiveCommand<T> command) {
+		public T executeProgressiveCommand<T>(ProgressiveCommand<T> command) {
 			T result;
 
 			try {

@@ -11,6 +11,6 @@ namespace GraphLib
         /// <typeparam name="T">コマンドの戻り値の型</typeparam>
         /// <param name="command">登録するコマンド</param>
         /// <returns>コマンドを実行した結果</returns>
-        T executeProgrssiveCommand<T>(ProgressiveCommand<T> command);
+        T executeProgressiveCommand<T>(ProgressiveCommand<T> command);
     }
 }

@@ -110,7 +110,7 @@ namespace GraphTests
 	/// </summary>
 	class Executer : ProgressiveCommandExecuter
 	{
-		public T executeProgrssiveCommand<T>(ProgressiveCommand<T> command)
+		public T executeProgressiveCommand<T>(ProgressiveCommand<T> command)
 		{
 			return command.execute();
 		}
