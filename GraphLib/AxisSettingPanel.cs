@@ -201,11 +201,11 @@ namespace GraphLib
 					useDataMin.Checked=axis.UseDataMinForRange;		
 					useAutoStep.Checked=axis.Scale.UseAutoStep;
 					if (axis.Type == Axis.AxisType.Horizon) {
-						marginTopLeft.Value=(decimal)(float)axis.MarginLow;
-						marginRightBottom.Value=(decimal)(float)axis.MarginHigh;
+						marginTopLeft.Value=(decimal)axis.MarginLow;
+						marginRightBottom.Value=(decimal)axis.MarginHigh;
 					} else {
-						marginTopLeft.Value=(decimal)(float)axis.MarginHigh;
-						marginRightBottom.Value=(decimal)(float)axis.MarginLow;
+						marginTopLeft.Value=(decimal)axis.MarginHigh;
+						marginRightBottom.Value=(decimal)axis.MarginLow;
 					}
 
 					captionFontText.Font=axis.CaptionFont.Font;

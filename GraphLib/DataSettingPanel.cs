@@ -65,7 +65,6 @@ namespace GraphLib
 		{
 			if (((RadioButton)sender).Checked && SelectedItem != null)
 			{
-				AnalysisMode analysis = (AnalysisMode)((RadioButton)sender).Tag;
 				this.SelectedItem["analysis"] = ((RadioButton)sender).Tag;
 			}
 		}

@@ -213,18 +213,17 @@ namespace GraphLib
 
 		public static string formatValueWithPrefix(string format, double value) {
 			if (value != 0) {
-				double order = Math.Log10(Math.Abs(value));
 				double decade = Utility.truncate(Math.Log10(Math.Abs(value)));
 				if (decade < -15) decade = -15;
 				if (decade > 9) decade = 9;
 				int index = ((int)decade + 15) / 3;
-				string prefix = units[index];
+				string prefix = prefixes[index];
 				double factor = value * Math.Pow(10, -(index - 5) * 3);
 				return string.Format("{0:" + format + "}{1}", factor, prefix);
 			} else {
 				return "0";
 			}
 		}
-		private static readonly string[] units = new string[]{"f", "p", "n", "u", "m", "", "k", "M", "G"};
+		private static readonly string[] prefixes = new string[]{"f", "p", "n", "u", "m", "", "k", "M", "G"};
 	}
 }

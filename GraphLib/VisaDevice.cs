@@ -82,10 +82,7 @@ namespace GraphLib
 		public static VisaDevice Open(string resourceName)
 		{
 			ResourceManager resourceManager = new ResourceManagerClass();
-			AccessMode accessMode = AccessMode.NO_LOCK;
-			int timeout = 0;
-			string logFileName = "";
-			IMessage message = (IMessage)resourceManager.Open(resourceName, accessMode, timeout, logFileName);
+			IMessage message = (IMessage)resourceManager.Open(resourceName, AccessMode.NO_LOCK, 0, "");
 			message.SetAttribute(1073676314, 30000);
 			message.Clear();
 			return new VisaDevice(message, resourceName);
