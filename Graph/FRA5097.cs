@@ -322,12 +322,12 @@ namespace Graph
             protected MeasuredDataContent getContent(string tagNo)
             {
                 notify("Reading data on CH1", 1f / 4);
-                int num = int.Parse(device.ReadString("?data read size " + tagNo + "\n"));
+                int dataNum = int.Parse(device.ReadString("?data read size " + tagNo + "\n"));
                 string analysisChannel = device.ReadString("?display analysis\n");
-                double[] frequencies = new double[num];
-                double[] reals = new double[num];
-                double[] imaginaries = new double[num];
-                double[] ch2_reals = new double[num];
+                double[] frequencies = new double[dataNum];
+                double[] reals = new double[dataNum];
+                double[] imaginaries = new double[dataNum];
+                double[] ch2_reals = new double[dataNum];
 
                 //ウィンドウ２に記載されたテンプレートを使用するのではなく、取得するデータを限定するように変更
                 device.SendString("display analysis ch1;data template double, sweep, r, theta\n");
@@ -340,11 +340,11 @@ namespace Graph
                 int startNo = 0;
                 int endNo = 0;
 
-                for (int i = 0; startNo < num; startNo += sendDataNum)
+                for (int i = 0; startNo < dataNum; startNo += sendDataNum)
                 {
-                    notify(string.Format("Reading data on CH1 {0} / {1}", startNo, num), 1f / 4 + startNo * 3f / (num * 8));
+                    notify(string.Format("Reading data on CH1 {0} / {1}", startNo, dataNum), 1f / 4 + startNo * 3f / (dataNum * 8));
                     endNo = endNo + sendDataNum;
-                    if (endNo > num) endNo = num;
+                    if (endNo > dataNum) endNo = dataNum;
                     reader = new MeasuredDataReader(device.ReadBinary(string.Format("?data read data {0},{1},{2}\n", tagNo, startNo, endNo - startNo)));
                     repData1 = reader.ReadChar();
                     repData2 = reader.ReadChar();
@@ -364,11 +364,11 @@ namespace Graph
                 sendDataNum = 511;
                 startNo = 0;
                 endNo = 0;
-                for (int j = 0; startNo < num; startNo += sendDataNum)
+                for (int j = 0; startNo < dataNum; startNo += sendDataNum)
                 {
                     endNo += sendDataNum;
-                    if (endNo > num) endNo = num;
-                    notify(string.Format("Reading data on CH2 {0} / {1}", startNo, num), 5f / 8 + startNo * 3f / (num * 8));
+                    if (endNo > dataNum) endNo = dataNum;
+                    notify(string.Format("Reading data on CH2 {0} / {1}", startNo, dataNum), 5f / 8 + startNo * 3f / (dataNum * 8));
                     reader = new MeasuredDataReader(device.ReadBinary(string.Format("?data read data {0},{1},{2}\n", tagNo, startNo, endNo - startNo)));
                     repData1 = reader.ReadChar();
                     repData2 = reader.ReadChar();
@@ -381,8 +381,8 @@ namespace Graph
                     }
                 }
 
-                MeasuredDataContent.RawData[] rawDatas = new MeasuredDataContent.RawData[num];
-                for (int i = 0; i < num; ++i)
+                MeasuredDataContent.RawData[] rawDatas = new MeasuredDataContent.RawData[dataNum];
+                for (int i = 0; i < dataNum; ++i)
                 {
                     rawDatas[i] = new MeasuredDataContent.RawData(frequencies[i], reals[i], imaginaries[i], ch2_reals[i], 0);
                 }
@@ -394,7 +394,7 @@ namespace Graph
 
         }
 
-        private GraphLib.DeviceInterface device;
+        private DeviceInterface device;
         public bool Locked
         {
             get { return locked; }
@@ -403,7 +403,7 @@ namespace Graph
         bool locked = false;
         const int bufferSize = 4096;
 
-        public FRA5097(GraphLib.DeviceInterface device)
+        public FRA5097(DeviceInterface device)
         {
             this.device = device;
         }
@@ -492,7 +492,7 @@ namespace Graph
     /// <summary>
     /// Unit5097の測定データを読み込む為のクラス
     /// </summary>
-    class ReadDataFromFileCommand1 : GraphLib.Command
+    class ReadDataFromFileCommand1 : Command
     {
         private string filename;
         /// <summary>
@@ -624,11 +624,11 @@ namespace Graph
         {
             if (sweepType == 0 || sweepType == 1 || sweepType == 2)
             {
-                short sweepResoluction = reader.ReadShort();
+                short sweepResolution = reader.ReadShort();
                 short reserved2 = reader.ReadShort();
                 short reserved3 = reader.ReadShort();
                 short reserved4 = reader.ReadShort();
-                return new MeasuredDataParameter.SweepResolutionSteps(sweepResoluction, sweepType);
+                return new MeasuredDataParameter.SweepResolutionSteps(sweepResolution, sweepType);
             }
             else if (sweepType == 3)
             {

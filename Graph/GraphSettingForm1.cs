@@ -61,7 +61,7 @@ namespace Graph
 
 		private System.Windows.Forms.CheckBox showOscAmplitude;
 
-		private System.Windows.Forms.CheckBox showOscDsBias;
+		private System.Windows.Forms.CheckBox showOscDcBias;
 
 		private System.Windows.Forms.CheckBox showOscWave;
 
@@ -184,7 +184,7 @@ namespace Graph
 			this.showSweepMin = new System.Windows.Forms.CheckBox();
 			this.showSweepMax = new System.Windows.Forms.CheckBox();
 			this.showOscWave = new System.Windows.Forms.CheckBox();
-			this.showOscDsBias = new System.Windows.Forms.CheckBox();
+			this.showOscDcBias = new System.Windows.Forms.CheckBox();
 			this.showOscAmplitude = new System.Windows.Forms.CheckBox();
 			this.showProductName = new System.Windows.Forms.CheckBox();
 			this.showDate = new System.Windows.Forms.CheckBox();
@@ -635,7 +635,7 @@ namespace Graph
 			this.tabPage5.Controls.Add(this.showSweepMin);
 			this.tabPage5.Controls.Add(this.showSweepMax);
 			this.tabPage5.Controls.Add(this.showOscWave);
-			this.tabPage5.Controls.Add(this.showOscDsBias);
+			this.tabPage5.Controls.Add(this.showOscDcBias);
 			this.tabPage5.Controls.Add(this.showOscAmplitude);
 			this.tabPage5.Controls.Add(this.showProductName);
 			this.tabPage5.Controls.Add(this.showDate);
@@ -759,15 +759,15 @@ namespace Graph
 			this.showOscWave.TabIndex = 6;
 			this.showOscWave.Text = "OSC waveform";
 			// 
-			// showOscDsBias
+			// showOscDcBias
 			// 
-			this.showOscDsBias.Checked = true;
-			this.showOscDsBias.CheckState = System.Windows.Forms.CheckState.Checked;
-			this.showOscDsBias.Location = new System.Drawing.Point(40, 160);
-			this.showOscDsBias.Name = "showOscDsBias";
-			this.showOscDsBias.Size = new System.Drawing.Size(144, 24);
-			this.showOscDsBias.TabIndex = 5;
-			this.showOscDsBias.Text = "OSC DC bias";
+			this.showOscDcBias.Checked = true;
+			this.showOscDcBias.CheckState = System.Windows.Forms.CheckState.Checked;
+			this.showOscDcBias.Location = new System.Drawing.Point(40, 160);
+			this.showOscDcBias.Name = "showOscDcBias";
+			this.showOscDcBias.Size = new System.Drawing.Size(144, 24);
+			this.showOscDcBias.TabIndex = 5;
+			this.showOscDcBias.Text = "OSC DC bias";
 			// 
 			// showOscAmplitude
 			// 
@@ -951,7 +951,7 @@ namespace Graph
 			this.showDate.Checked = showSetting.Date;
 			this.showProductName.Checked = showSetting.ProductName;
 			this.showOscAmplitude.Checked = showSetting.OscAmplitude;
-			this.showOscDsBias.Checked = showSetting.OscDcBias;
+			this.showOscDcBias.Checked = showSetting.OscDcBias;
 			this.showOscWave.Checked = showSetting.OscWave;
 			this.showSweepMax.Checked = showSetting.SweepMaxFrequency;
 			this.showSweepMin.Checked = showSetting.SweepMinFrequency;
@@ -992,19 +992,19 @@ namespace Graph
 			get
 			{
 				StringBuilder sb = new StringBuilder();
-				int b = 0;
+				int length = 0;
 				foreach(char ch in this.graphTitle.Text.ToCharArray())
 				{	
 					if(ch<256)
 					{
-						b++;
+						length++;
 					}
 					else
 					{
-						b += 2;
+						length += 2;
 					}
 
-					if(b<=60)
+					if(length<=60)
 						sb.Append(ch);
 				}
 				Color color = this.graphColor.BackColor;
@@ -1034,7 +1034,7 @@ namespace Graph
 			graphShowSetting.Date = this.showDate.Checked;
 			graphShowSetting.ProductName = this.showProductName.Checked;
 			graphShowSetting.OscAmplitude = this.showOscAmplitude.Checked;
-			graphShowSetting.OscDcBias = this.showOscDsBias.Checked;
+			graphShowSetting.OscDcBias = this.showOscDcBias.Checked;
 			graphShowSetting.OscWave = this.showOscWave.Checked;
 			graphShowSetting.SweepMaxFrequency = this.showSweepMax.Checked;
 			graphShowSetting.SweepMinFrequency = this.showSweepMin.Checked;

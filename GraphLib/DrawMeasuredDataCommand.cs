@@ -250,9 +250,9 @@ namespace GraphLib
         {
             PointF org = new PointF(rect.X, rect.Y);
             PointF dir = new PointF(0, 0);   // X座標方向が１なら横軸、Y座標方向が１なら縦軸
-            float margin1mm = Utility.millimeterToPixel(graphics, axis.MarginHigh);
-            float margin2mm = Utility.millimeterToPixel(graphics, axis.MarginLow);
-            float length = -(margin1mm + margin2mm);
+            float marginHigh = Utility.millimeterToPixel(graphics, axis.MarginHigh);
+            float marginLow = Utility.millimeterToPixel(graphics, axis.MarginLow);
+            float length = -(marginHigh + marginLow);
 
             switch (axis.Type) 
             {
@@ -261,7 +261,7 @@ namespace GraphLib
                     dir.Y = -1;
             
                     length += rect.Height;
-                    org.Y += margin1mm + length;
+                    org.Y += marginHigh + length;
                     break;
                 case Axis.AxisType.Vertical2:
                     axis.Length = Utility.pixelToMillimeter(graphics, rect.Height);
@@ -269,7 +269,7 @@ namespace GraphLib
 
                     length += rect.Height;
                     org.X = rect.Right;
-                    org.Y += margin1mm + length;
+                    org.Y += marginHigh + length;
                     break;
                 case Axis.AxisType.Horizon:
                     axis.Length = Utility.pixelToMillimeter(graphics, rect.Width);
@@ -277,7 +277,7 @@ namespace GraphLib
 
                     length += rect.Width;
                     org.Y = rect.Bottom;
-                    org.X += margin2mm;
+                    org.X += marginLow;
                     break;
             }
             
@@ -360,12 +360,12 @@ namespace GraphLib
             rect.Height -= sampleString.Height;
             
             // Vertical1,2軸
-            float verticalSpace = calcHorizonalSpace(axisSet.Vertical1);
+            float verticalSpace = calcHorizontalSpace(axisSet.Vertical1);
             verticalSpace += Utility.millimeterToPixel(graphics, 2);
             rect.X += verticalSpace;
             rect.Width -= verticalSpace;
 
-            verticalSpace = calcHorizonalSpace(axisSet.Vertical2);
+            verticalSpace = calcHorizontalSpace(axisSet.Vertical2);
             verticalSpace += Utility.millimeterToPixel(graphics, 2);
             rect.Width -= verticalSpace;
 
@@ -386,7 +386,7 @@ namespace GraphLib
         /// </summary>
         /// <param name="verticalAxis">縦軸情報</param>
         /// <returns>目盛文字の最大幅</returns>
-        private float calcHorizonalSpace(Axis verticalAxis)
+        private float calcHorizontalSpace(Axis verticalAxis)
         {
             float width = 0;
             if (verticalAxis != null) {

@@ -231,7 +231,7 @@ namespace GraphLib
 					}
 					graphArea = draw(g, cursor, false);
 
-					// Statud bar handling.
+					// Status bar handling.
 					if (activeData != null && cursor != null && !float.IsNaN(cursor.X) && !float.IsNaN(cursor.Y1))
 					{
 						statusStrip.Items[0].Text = axisSet.Horizontal.formatValue(axisSet.Horizontal.getValueFromLocation(cursor.X))

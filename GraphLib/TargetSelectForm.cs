@@ -18,12 +18,12 @@ namespace GraphLib
 		/// <summary>
 		/// 既存グラフのリストを渡してグラフ追加ダイアログインスタンスを生成
 		/// </summary>
-		/// <param name="gforms">既存グラフのリスト</param>
-		public TargetSelectForm(Form[] gforms)
+		/// <param name="graphForms">既存グラフのリスト</param>
+		public TargetSelectForm(Form[] graphForms)
 		{
 			InitializeComponent();
 			targetList.Items.Add("(New graph)");
-			foreach (GraphForm item in gforms)
+			foreach (GraphForm item in graphForms)
 			{
 				targetList.Items.Add(item);
 				if (item.IsActive)
