@@ -99,19 +99,19 @@ namespace GraphLib {
         }
 
         public PointF getCurrentPoint(int series) {
-            return (PointF)(new Point((int)this.dataPlot.TransformedPoints(series)[this.index].X, (int)this.dataPlot.TransformedPoints(series)[this.index].Y));
+            return new Point((int)this.dataPlot.TransformedPoints(series)[this.index].X, (int)this.dataPlot.TransformedPoints(series)[this.index].Y);
         }
 
         public PointF getNextPoint(int series, int delta) {
             int nextIndex = this.index + delta;
             if(nextIndex >= this.count) nextIndex = 0;
-            return (PointF)(new Point((int)this.dataPlot.TransformedPoints(series)[nextIndex].X, (int)this.dataPlot.TransformedPoints(series)[nextIndex].Y));
+            return new Point((int)this.dataPlot.TransformedPoints(series)[nextIndex].X, (int)this.dataPlot.TransformedPoints(series)[nextIndex].Y);
         }
 
         public PointF getPrevPoint(int series, int delta) {
             int prevIndex = this.index - delta;
             if(prevIndex < 0) prevIndex = this.count - 1;
-            return (PointF)(new Point((int)this.dataPlot.TransformedPoints(series)[prevIndex].X, (int)this.dataPlot.TransformedPoints(series)[prevIndex].Y));
+            return new Point((int)this.dataPlot.TransformedPoints(series)[prevIndex].X, (int)this.dataPlot.TransformedPoints(series)[prevIndex].Y);
         }
 
         public float X {

@@ -98,7 +98,6 @@ namespace GraphLib
 		{
 			float distance = Single.MaxValue;
 			PointF result = new PointF(float.NaN, float.NaN);
-			Axis vertical = (index == 0 ? axisSet.Vertical1 : axisSet.Vertical2);
 			foreach (PointF p in transformed[index]) {
 				float d = Utility.distance(p, point);
 				if (d < distance) {
@@ -133,7 +132,6 @@ namespace GraphLib
 			} else {
 				wr.WriteLine(axes.headerString);
 			}
-			int count = 0;
 			List<string> strings = new List<string>(3);
 			bool useFreq = false;
 			foreach (Axis axis in axes.Axes) {
@@ -148,7 +146,6 @@ namespace GraphLib
 				foreach(Axis axis in axes.Axes) {
 					strings.Add(Utility.toStringForCSV(axis.getDisplayedValue(data)));
 				}
-				count++;
 
 				wr.WriteLine(string.Join(",", strings.ToArray()));
 			}
