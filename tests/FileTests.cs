@@ -10,15 +10,10 @@ namespace GraphTests
 {
 	public class FileTests
 	{
-		private static MeasuredData open(string path)
-		{
-			return ((MeasuredDataFactory)Fixtures.Start()["dataFactory"]).fromFile(path);
-		}
-
 		[Fact]
 		public void RawDataAreShownThroughCh1ByCh2AndOperatedDataAsTheyAre()
 		{
-			MeasuredData raw = open(Fixtures.WriteDat(true, new double[][] {
+			MeasuredData raw = Fixtures.Open(Fixtures.WriteDat(true, new double[][] {
 				new double[] { 100, 4, -30, 2 }, new double[] { 10, 1, -10, 4 } }, "LOWPASS"));
 			Assert.True(raw.Content.IsRawData);
 			Assert.Equal(2, raw.Content.Count);
@@ -30,7 +25,7 @@ namespace GraphTests
 			Assert.Equal("LOWPASS", raw.Parameter.DataTitle);
 
 			string full = new string('C', 64);
-			MeasuredData operated = open(Fixtures.WriteDat(false, new double[][] {
+			MeasuredData operated = Fixtures.Open(Fixtures.WriteDat(false, new double[][] {
 				new double[] { 10, 3, 45 }, new double[] { 20, 2, 90 } }, full));
 			Assert.Equal(full, operated.Parameter.DataTitle);
 			Assert.False(operated.Content.IsRawData);
@@ -43,13 +38,13 @@ namespace GraphTests
 		{
 			string path = Path.Combine(Fixtures.TempFolder(), "text.dat");
 			File.WriteAllText(path, "not a measurement");
-			Assert.ThrowsAny<Exception>(() => open(path));
+			Assert.ThrowsAny<Exception>(() => Fixtures.Open(path));
 		}
 
 		[Fact]
 		public void TheGraphPlotsItsData()
 		{
-			GraphForm graph = Fixtures.Graph(open(Fixtures.WriteDat(false, new double[][] {
+			GraphForm graph = Fixtures.Graph(Fixtures.Open(Fixtures.WriteDat(false, new double[][] {
 				new double[] { 10, 1, 0 }, new double[] { 100, 0.5, -45 }, new double[] { 1000, 0.1, -80 } })));
 			graph.getBitmap().Dispose(); // the first drawing sizes the panel, as the first paint does
 			using (Bitmap bitmap = graph.getBitmap())
@@ -75,7 +70,7 @@ namespace GraphTests
 		[Fact]
 		public void DataALogAxisCannotShowAreLeftOut()
 		{
-			MeasuredData negative = open(Fixtures.WriteDat(false, new double[][] {
+			MeasuredData negative = Fixtures.Open(Fixtures.WriteDat(false, new double[][] {
 				new double[] { 10, -1, 0 }, new double[] { 20, 1, 0 } }));
 			AxisSet axes = new AxisSetFGdBP();
 			Assert.False(axes.isAcceptable(negative));

@@ -24,6 +24,14 @@ namespace GraphTests
 			return new InitApplicationCommand1().execute();
 		}
 
+		/// <summary>
+		/// Opens a measurement file through the program's own data factory, as File > Open does.
+		/// </summary>
+		public static MeasuredData Open(string path)
+		{
+			return ((MeasuredDataFactory)Start()["dataFactory"]).fromFile(path);
+		}
+
 		public static string TempFolder()
 		{
 			string folder = Path.Combine(Path.GetTempPath(), "graphtests-" + Guid.NewGuid().ToString("N"));

@@ -13,7 +13,7 @@ namespace GraphTests
 		{
 			double[][] points = new double[10][];
 			for (int i = 0; i < points.Length; i++) points[i] = new double[] { System.Math.Pow(10, i), 1, -i };
-			return ((MeasuredDataFactory)Fixtures.Start()["dataFactory"]).fromFile(Fixtures.WriteDat(false, points));
+			return Fixtures.Open(Fixtures.WriteDat(false, points));
 		}
 
 		private static void mouse(Control panel, string handler, PointF location)

@@ -14,7 +14,7 @@ namespace GraphTests
 		[Fact]
 		public void SaveWritesTheActiveDataAsDisplayed()
 		{
-			MeasuredData data = ((MeasuredDataFactory)Fixtures.Start()["dataFactory"]).fromFile(Fixtures.WriteDat(false,
+			MeasuredData data = Fixtures.Open(Fixtures.WriteDat(false,
 				new double[][] { new double[] { 10, 1, -30 }, new double[] { 100, 10, -60 } }));
 			GraphForm graph = Fixtures.Graph(data);
 			MemoryStream stream = new MemoryStream();
