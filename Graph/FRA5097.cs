@@ -23,7 +23,15 @@ namespace Graph
                 this.fra5097 = fra5097;
                 device = fra5097.device;
                 fra5097.locked = true;
-                sendCommand("setup mnemonic on;setup header on");
+                try
+                {
+                    sendCommand("setup mnemonic on;setup header on");
+                }
+                catch
+                {
+                    Dispose();
+                    throw;
+                }
             }
 
             public void Dispose()
@@ -685,17 +693,19 @@ namespace Graph
         public System.Collections.Hashtable execute()
         {
             // Unit5097で出力したバイナリファイルを開いて読み込む
-            MeasuredDataReader reader = new MeasuredDataReader(
-                new System.IO.FileStream(filename, System.IO.FileMode.Open, System.IO.FileAccess.Read));
-            MeasuredDataHeader header = ReadDataHeader(reader);
-            MeasuredDataParameter parameter = ReadDataParameter(reader);
-            MeasuredDataContent content = ReadDataContent(parameter.DataType == 0, parameter.DataNum, reader);
-            System.Collections.Hashtable table = new System.Collections.Hashtable();
-            table["header"] = header;
-            table["parameter"] = parameter;
-            table["content"] = content;
+            using (MeasuredDataReader reader = new MeasuredDataReader(
+                new System.IO.FileStream(filename, System.IO.FileMode.Open, System.IO.FileAccess.Read)))
+            {
+                MeasuredDataHeader header = ReadDataHeader(reader);
+                MeasuredDataParameter parameter = ReadDataParameter(reader);
+                MeasuredDataContent content = ReadDataContent(parameter.DataType == 0, parameter.DataNum, reader);
+                System.Collections.Hashtable table = new System.Collections.Hashtable();
+                table["header"] = header;
+                table["parameter"] = parameter;
+                table["content"] = content;
 
-            return table;
+                return table;
+            }
         }
 
     }

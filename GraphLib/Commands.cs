@@ -18,18 +18,17 @@ namespace GraphLib
 		public Hashtable execute()
 		{
 			try {
-				FileStream st = File.Open(filename, FileMode.Open, FileAccess.Read);
-				StreamReader rd = new StreamReader(st);
-				Hashtable table = new Hashtable();
-				for (string line; (line = rd.ReadLine()) != null; ) {
-					string[] tokens = Regex.Split(line, "\t+");
-					if (!(tokens == null || tokens.Length<2)) {
-						table[tokens[0]] = tokens[1];
+				using (FileStream st = File.Open(filename, FileMode.Open, FileAccess.Read))
+				using (StreamReader rd = new StreamReader(st)) {
+					Hashtable table = new Hashtable();
+					for (string line; (line = rd.ReadLine()) != null; ) {
+						string[] tokens = Regex.Split(line, "\t+");
+						if (!(tokens == null || tokens.Length<2)) {
+							table[tokens[0]] = tokens[1];
+						}
 					}
+					return table;
 				}
-				rd.Close();
-				st.Close();
-				return table;
 			} catch (Exception exc) {
 				Console.WriteLine(exc.StackTrace);
 				return null;

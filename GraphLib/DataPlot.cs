@@ -66,6 +66,7 @@ namespace GraphLib
 
 				points[index].CopyTo(transformed[index], 0);
 				mtx.TransformPoints(transformed[index]);
+				mtx.Dispose();
 
 				if (transformed[index].Length > 1) {
 					g.DrawLines(pen, transformed[index]);

@@ -199,6 +199,7 @@ namespace GraphLib
 					}
 	        	}
 			}
+			format.Dispose();
         }
 
 
@@ -238,6 +239,7 @@ namespace GraphLib
 				}
 				
 				graphics.DrawString(caption, axis.CaptionFont.Font, brush, rect, format);
+				format.Dispose();
 			}
         }
 
@@ -342,6 +344,8 @@ namespace GraphLib
                 }
             }
             }
+            pen.Dispose();
+            gridPen.Dispose();
         }
 
 
@@ -370,7 +374,10 @@ namespace GraphLib
             rect.Width -= verticalSpace;
 
             // Vertical1,2軸ラベルの高い方の分だけ縮める
-            float height1 = graphics.MeasureString(axisSet.Vertical1.Caption, axisSet.Vertical1.CaptionFont.Font).Height ;
+            float height1 = 0;
+            if (axisSet.Vertical1 != null) {
+                height1 = graphics.MeasureString(axisSet.Vertical1.Caption, axisSet.Vertical1.CaptionFont.Font).Height ;
+            }
             float height2 = 0;
             if (axisSet.Vertical2 != null) {
                 height2 = graphics.MeasureString(axisSet.Vertical2.Caption, axisSet.Vertical2.CaptionFont.Font).Height ;

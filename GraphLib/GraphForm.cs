@@ -84,7 +84,7 @@ namespace GraphLib
 				if (repeat > 90) repeat = 90;
 
 				int skip = (int)Math.Pow(10, repeat / 30);
-				while (skip > activeData.Count / 10) skip /= 10;
+				while (skip > dataCursor.Count / 10) skip /= 10;
 				if (skip == 0) skip = 1;
 
 				switch ((Keys)(int)msg.WParam)
@@ -184,6 +184,7 @@ namespace GraphLib
 		/// <param name="e">Mouse event arguments.</param>
 		private void panel_MouseClick(object sender, MouseEventArgs e)
 		{
+			if (dataPlots == null) return;
 			// Search nearest DataPlot.
 			float min = float.PositiveInfinity;
 			DataPlot minDataPlot = null;
@@ -546,7 +547,7 @@ namespace GraphLib
 
 		private void selectNextData()
 		{
-			if (dataPlots.Length > 0)
+			if (dataPlots != null && dataPlots.Length > 0)
 			{
 				DataPlot selectedData = dataPlots[0];
 				for (int i = 0; i < dataPlots.Length - 1; i++)

@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 
 namespace GraphLib
@@ -5,7 +6,7 @@ namespace GraphLib
     /// <summary>
     /// グラフ補助設定画面のインターフェイス
     /// </summary>
-    public interface GraphSettingFormInterface
+    public interface GraphSettingFormInterface : IDisposable
     {
         /// <summary>
         /// グラフを表示させるために必要な軸の値

@@ -275,7 +275,7 @@ namespace GraphLib
 		/// <returns>日付</returns>
 		public string getDataTime()
 		{
-			return string.Format("{0}.{1}.{2} {3}:{4}", this.Year, this.Month, this.Day, this.Hour, this.Minute);
+			return string.Format("{0}.{1}.{2} {3}:{4:00}", this.Year, this.Month, this.Day, this.Hour, this.Minute);
 		}
 
 		/// <summary>

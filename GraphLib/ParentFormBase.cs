@@ -497,6 +497,7 @@ namespace GraphLib {
 					graphForm.Show();
 				}
 			}
+			graphSettingForm.Dispose();
 		}
 
 		private void open(GraphForm target, MeasuredData measuredData) {

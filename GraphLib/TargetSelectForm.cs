@@ -31,6 +31,7 @@ namespace GraphLib
 					targetList.SelectedItem = item;
 				}
 			}
+			okButton.Enabled = Target != null;
 
 			this.showSetting = false;
 		}

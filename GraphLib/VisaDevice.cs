@@ -25,18 +25,12 @@ namespace GraphLib
 		{
 			this.message.WriteString(str);
 			StringBuilder stringBuilder = new StringBuilder();
-			try
+			do
 			{
-				do
-				{
-					string value = this.message.ReadString(64);
-					stringBuilder.Append(value);
-				}
-				while (this.message.LastStatus != 0);
+				string value = this.message.ReadString(64);
+				stringBuilder.Append(value);
 			}
-			catch (Exception)
-			{
-			}
+			while (this.message.LastStatus != 0);
 			return stringBuilder.ToString();
 		}
 		public MemoryStream ReadBinary(string str)
@@ -44,18 +38,12 @@ namespace GraphLib
 			this.message.WriteString(str);
 			MemoryStream memoryStream = new MemoryStream();
 			BinaryWriter binaryWriter = new BinaryWriter(memoryStream);
-			try
+			do
 			{
-				do
-				{
-					byte[] value = this.message.Read(64);
-					binaryWriter.Write(value);
-				}
-				while (this.message.LastStatus != 0);
+				byte[] value = this.message.Read(64);
+				binaryWriter.Write(value);
 			}
-			catch (Exception)
-			{
-			}
+			while (this.message.LastStatus != 0);
 			memoryStream.Position = 0L;
 			return memoryStream;
 		}

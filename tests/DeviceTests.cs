@@ -40,9 +40,33 @@ namespace GraphTests
 			{
 				Assert.IsType<GPIBDevice>(device);
 				Assert.Equal("3", device.ReadString("?data read size 1\n").Trim());
+				// a query the instrument does not answer times out
+				Assert.ThrowsAny<Exception>(() => device.ReadString("?unknown\n"));
+				Assert.ThrowsAny<Exception>(() => device.ReadBinary("?unknown\n"));
 			}
 			Environment.SetEnvironmentVariable("FRA5097_STANDIN", null);
 			Assert.ThrowsAny<Exception>(() => factory.open());
+		}
+
+		[Fact]
+		public void AControllerWhoseFirstCommandFailsLeavesTheInstrumentUnlocked()
+		{
+			FRA5097 fra5097 = new FRA5097(new UnpluggedDevice());
+			Assert.Throws<IOException>(() => fra5097.getController());
+			Assert.Throws<IOException>(() => fra5097.getController());
+		}
+
+		/// <summary>
+		/// An instrument whose cable has been pulled: every transfer fails.
+		/// </summary>
+		class UnpluggedDevice : DeviceInterface
+		{
+			public string ReadString(string str) { throw new IOException(); }
+			public MemoryStream ReadBinary(string str) { throw new IOException(); }
+			public void SendString(string str) { throw new IOException(); }
+			public void Close() { }
+			public void Clear() { }
+			public void Dispose() { }
 		}
 
 		[Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.IO;
+using System.Windows.Forms;
 using Graph;
 using GraphLib;
 using Xunit;
@@ -13,8 +14,10 @@ namespace GraphTests
 		[Fact]
 		public void RawDataAreShownThroughCh1ByCh2AndOperatedDataAsTheyAre()
 		{
-			MeasuredData raw = Fixtures.Open(Fixtures.WriteDat(true, new double[][] {
-				new double[] { 100, 4, -30, 2 }, new double[] { 10, 1, -10, 4 } }, "LOWPASS"));
+			string path = Fixtures.WriteDat(true, new double[][] {
+				new double[] { 100, 4, -30, 2 }, new double[] { 10, 1, -10, 4 } }, "LOWPASS");
+			MeasuredData raw = Fixtures.Open(path);
+			File.Open(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
 			Assert.True(raw.Content.IsRawData);
 			Assert.Equal(2, raw.Content.Count);
 			Assert.Equal(10, raw.Content[0].Frequency);
@@ -23,6 +26,7 @@ namespace GraphTests
 			Assert.Equal(2, raw.Content[1].Gain, 6);
 			Assert.Equal("raw.dat", Path.GetFileName(raw.Filename));
 			Assert.Equal("LOWPASS", raw.Parameter.DataTitle);
+			Assert.Equal("2026.12.10 9:05", raw.Parameter.getDataTime());
 
 			string full = new string('C', 64);
 			MeasuredData operated = Fixtures.Open(Fixtures.WriteDat(false, new double[][] {
@@ -39,6 +43,17 @@ namespace GraphTests
 			string path = Path.Combine(Fixtures.TempFolder(), "text.dat");
 			File.WriteAllText(path, "not a measurement");
 			Assert.ThrowsAny<Exception>(() => Fixtures.Open(path));
+			File.Open(path, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
+		}
+
+		[Fact]
+		public void TargetSelectOffersOkOnlyForASelectedGraph()
+		{
+			using (TargetSelectForm select = new TargetSelectForm(new Form[0]))
+			{
+				Assert.Null(select.Target);
+				Assert.False(Fixtures.Find<Button>(select, "okButton").Enabled);
+			}
 		}
 
 		[Fact]
@@ -64,6 +79,12 @@ namespace GraphTests
 				Assert.True(red > 50, "gain plot");
 				Assert.True(blue > 50, "phase plot");
 			}
+			graph.Dispose();
+
+			// an axis set may leave out its first vertical axis
+			AxisSet axes = graph.AxisSet;
+			graph = new GraphForm(graph.MeasuredData, graph.GraphSetting, new AxisSet(axes.Horizontal, null, axes.Vertical2), CursorMode.None);
+			graph.getBitmap().Dispose();
 			graph.Dispose();
 		}
 

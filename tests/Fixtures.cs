@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Graph;
 using GraphLib;
@@ -56,7 +58,7 @@ namespace GraphTests
 				Action<float> f = v => big(BitConverter.GetBytes(v));
 				l(0); l(0); w.Write(new byte[32]);
 				l(points.Length); s((short)(raw ? 0 : 1)); s((short)points.Length); s(0);
-				s(2026); s(12); s(10); s(9); s(30);
+				s(2026); s(12); s(10); s(9); s(5);
 				byte[] comments = new byte[64];
 				System.Text.Encoding.ASCII.GetBytes(comment).CopyTo(comments, 0);
 				w.Write(comments);
@@ -110,6 +112,30 @@ namespace GraphTests
 		public static T Find<T>(Control form, string name) where T : Control
 		{
 			return (T)form.Controls.Find(name, true)[0];
+		}
+
+		/// <summary>
+		/// Runs an action and closes each modal window (a message or a dialog) that opens meanwhile, as its close box does.
+		/// </summary>
+		/// <returns>the windows closed</returns>
+		public static List<Form> Dismissing(Action action)
+		{
+			List<Form> closed = new List<Form>();
+			using (Timer timer = new Timer())
+			{
+				timer.Interval = 50;
+				timer.Tick += (sender, e) =>
+				{
+					foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+					{
+						if (!closed.Contains(form)) closed.Add(form);
+						form.Close();
+					}
+				};
+				timer.Start();
+				action();
+			}
+			return closed;
 		}
 	}
 

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -40,6 +42,56 @@ namespace GraphTests
 			Assert.Equal("10kHz", Fixtures.Find<StatusStrip>(graph, "statusStrip").Items[0].Text);
 			graph.Close();
 			graph.Dispose();
+		}
+
+		private static bool key(GraphForm graph, Keys key)
+		{
+			Message message = Message.Create(graph.Handle, 0x0100, (IntPtr)key, IntPtr.Zero); // WM_KEYDOWN
+			return graph.PreProcessMessage(ref message);
+		}
+
+		[Fact]
+		public void KeysAndClicksLeaveAGraphWithoutPlotsAlone()
+		{
+			// no data can be plotted on a log scale of gain: the graph has no active data
+			GraphForm graph = null;
+			Fixtures.Dismissing(() => graph = Fixtures.Graph(Fixtures.Open(Fixtures.WriteDat(false,
+				new double[][] { new double[] { 10, -1, 0 } }))));
+			graph.Show();
+			Assert.Null(graph.ActiveData);
+			Assert.True(key(graph, Keys.Right));
+			graph.Dispose();
+
+			// a format that cannot be drawn: the graph drops its plots when its drawing fails
+			using (GraphSettingForm1 setting = new GraphSettingForm1(new MeasuredData[] { decades() }))
+			{
+				Fixtures.Find<TextBox>(setting, "formatText").Text = "X";
+				graph = new GraphForm(setting.Data, setting.GraphSetting, setting.AxisSet, CursorMode.None);
+			}
+			graph.Show();
+			Control panel = Fixtures.Find<Control>(graph, "innerPanel");
+			Assert.NotEmpty(Fixtures.Dismissing(panel.Refresh));
+			mouse(panel, "OnMouseClick", new PointF(10, 10));
+			Assert.True(key(graph, Keys.Tab));
+			graph.Dispose();
+		}
+
+		[Fact]
+		public void GraphShowOpensTheSettingsOfTheActiveGraphAndReleasesThem()
+		{
+			Fixtures.Start();
+			using (ParentForm1 form = new ParentForm1())
+			{
+				form.Show();
+				GraphForm graph = Fixtures.Graph(decades());
+				graph.MdiParent = form;
+				graph.Show();
+				Application.DoEvents();
+				List<Form> dialogs = Fixtures.Dismissing(form.Menu.MenuItems[2].MenuItems[0].PerformClick);
+				Assert.IsType<GraphSettingForm1>(Assert.Single(dialogs));
+				Assert.True(dialogs[0].IsDisposed);
+				form.Close();
+			}
 		}
 
 		[Fact]
